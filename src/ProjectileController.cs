@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Aims the active spawn point at the mouse each physics step and fires on left click.
+/// </summary>
+public class ProjectileController : MonoBehaviour
+{
+    private SIdeScrollMovement sideScrollMovement;
+
+    [SerializeField] 
+    private GameObject Projectile;
+
+    [SerializeField]
+    private GameObject BulletSpawnPointSideScroll;
+
+    [SerializeField]
+    private GameObject BulletSpawnPointTopDown;
+
+    [SerializeField]
+    private List<AudioClip> BulletSpawnSounds;
+
+    GameObject BulletSpawnPoint;
+
+    Vector2 Direction;
+
+    private void Awake()
+    {
+        sideScrollMovement = GetComponent<SIdeScrollMovement>();
+    }
+
+    void FixedUpdate()
+    {
+        // Screen point converts to world space; the cast drops z so the subtraction stays 2D.
+        Vector2 aimDir = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+
+        // The spawn point follows the view mode, matching which point the movement script keeps
+        // active.
+        if(!sideScrollMovement.GetIsDimensionChanged())
+        {
+            Direction = (aimDir - (Vector2)BulletSpawnPointSideScroll.transform.position).normalized;
+            // Rotating the spawn point makes the bullet's right axis, and so its flight, face the
+            // cursor.
+            BulletSpawnPointSideScroll.transform.right = Direction;
+            BulletSpawnPoint = BulletSpawnPointSideScroll;
+        }
+       else
+        {
+            Direction = (aimDir - (Vector2)BulletSpawnPointTopDown.transform.position).normalized;
+            BulletSpawnPointTopDown.transform.right = Direction;
+            BulletSpawnPoint = BulletSpawnPointTopDown;
+        }
+       
+
+        var angle = Mathf.Atan2(Direction.x, Direction.y) * Mathf.Rad2Deg;
+
+        // Upper bound is exclusive, so the index is always a valid position; with an empty list no
+        // sound plays.
+        int randomSoundNumber = Random.Range(0, BulletSpawnSounds.Count);
+
+        // Clicks are read in FixedUpdate, so a click between physics steps can be missed.
+        if (Input.GetMouseButtonDown(0))
+        {
+
+            int i = 0;
+            foreach(AudioClip audioClip in BulletSpawnSounds)
+            {
+                
+                if(randomSoundNumber.Equals(i))
+                {
+                    AudioSource.PlayClipAtPoint(audioClip, BulletSpawnPoint.transform.position); 
+                    break;
+                }
+              
+                i++;
+            }
+            
+            GameObject Bullet = Instantiate(Projectile, BulletSpawnPoint.transform.position, BulletSpawnPoint.transform.rotation);
+        }
+    }
+}
