@@ -173,7 +173,7 @@ public struct Vector2
 
     public Vector2(float x, float y) => (this.x, this.y) = (x, y);
 
-    public Vector2 normalized => this * (1 / (float)System.Math.Sqrt(x * x + y * y));
+    public Vector2 normalized => x == 0 && y == 0 ? this : this * (1 / (float)System.Math.Sqrt(x * x + y * y));
 
     public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 
