@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Aims the active spawn point at the mouse each physics step and fires on left click.
+/// Aims the active spawn point at the mouse each frame and fires on left click.
 /// </summary>
 public class ProjectileController : MonoBehaviour
 {
@@ -29,7 +29,7 @@ public class ProjectileController : MonoBehaviour
         sideScrollMovement = GetComponent<SIdeScrollMovement>();
     }
 
-    void FixedUpdate()
+    void Update()
     {
         // Screen point converts to world space; the cast drops z so the subtraction stays 2D.
         Vector2 aimDir = Camera.main.ScreenToWorldPoint(Input.mousePosition);
@@ -58,7 +58,6 @@ public class ProjectileController : MonoBehaviour
         // sound plays.
         int randomSoundNumber = Random.Range(0, BulletSpawnSounds.Count);
 
-        // Clicks are read in FixedUpdate, so a click between physics steps can be missed.
         if (Input.GetMouseButtonDown(0))
         {
 

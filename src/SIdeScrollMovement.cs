@@ -32,7 +32,7 @@ public class SIdeScrollMovement : MonoBehaviour
         PlayerAnimation = PlayerCharacter.GetComponent<Animator>();
     }
 
-    private void FixedUpdate()
+    private void Update()
     {
         var playerHorizontalMovement = Input.GetAxisRaw("Horizontal");
         var playerVerticalMovement = Input.GetAxisRaw("Vertical");
@@ -66,7 +66,7 @@ public class SIdeScrollMovement : MonoBehaviour
         }
 
         // X enters overhead view and Z returns, each only from the other mode, so the two keys
-        // never toggle back within one step.
+        // never toggle back within one frame.
         if (!IsDimensionChanged && Input.GetKeyDown(KeyCode.X))
         {
             IsDimensionChanged = true;
