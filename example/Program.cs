@@ -77,7 +77,6 @@ public static class Program
         var fresh = scripts.Where(started.Add).ToArray();
         Call(fresh, "Awake");
         Call(fresh, "Start");
-        Call(scripts, "FixedUpdate");
         Call(scripts, "Update");
         Time.time += 0.02f;
     }
