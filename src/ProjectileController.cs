@@ -74,7 +74,7 @@ public class ProjectileController : MonoBehaviour
                 i++;
             }
             
-            GameObject Bullet = Instantiate(Projectile, BulletSpawnPoint.transform.position, BulletSpawnPoint.transform.rotation);
+            Instantiate(Projectile, BulletSpawnPoint.transform.position, BulletSpawnPoint.transform.rotation);
         }
     }
 }
