@@ -52,8 +52,6 @@ public class ProjectileController : MonoBehaviour
         }
        
 
-        var angle = Mathf.Atan2(Direction.x, Direction.y) * Mathf.Rad2Deg;
-
         // Upper bound is exclusive, so the index is always a valid position; with an empty list no
         // sound plays.
         int randomSoundNumber = Random.Range(0, BulletSpawnSounds.Count);

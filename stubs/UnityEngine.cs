@@ -160,13 +160,6 @@ public static class Random
     public static int Range(int minInclusive, int maxExclusive) => generator.Next(minInclusive, maxExclusive);
 }
 
-public static class Mathf
-{
-    public const float Rad2Deg = 57.29578f;
-
-    public static float Atan2(float y, float x) => (float)System.Math.Atan2(y, x);
-}
-
 public struct Vector2
 {
     public float x, y;
