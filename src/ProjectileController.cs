@@ -32,13 +32,13 @@ public class ProjectileController : MonoBehaviour
     void Update()
     {
         // Screen point converts to world space; the cast drops z so the subtraction stays 2D.
-        Vector2 aimDir = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector2 aimPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         // The spawn point follows the view mode, matching which point the movement script keeps
         // active.
         if(!sideScrollMovement.GetIsDimensionChanged())
         {
-            Direction = (aimDir - (Vector2)BulletSpawnPointSideScroll.transform.position).normalized;
+            Direction = (aimPoint - (Vector2)BulletSpawnPointSideScroll.transform.position).normalized;
             // Rotating the spawn point makes the bullet's right axis, and so its flight, face the
             // cursor.
             BulletSpawnPointSideScroll.transform.right = Direction;
@@ -46,7 +46,7 @@ public class ProjectileController : MonoBehaviour
         }
        else
         {
-            Direction = (aimDir - (Vector2)BulletSpawnPointTopDown.transform.position).normalized;
+            Direction = (aimPoint - (Vector2)BulletSpawnPointTopDown.transform.position).normalized;
             BulletSpawnPointTopDown.transform.right = Direction;
             BulletSpawnPoint = BulletSpawnPointTopDown;
         }
